@@ -103,7 +103,7 @@ namespace Segmentation {
 
             if (openFileDialog1.FileNames.Length > 1) {
                 ///create a condensed report file
-                StreamWriter report = new StreamWriter(openFileDialog1.FileName.Substring(0, openFileDialog1.FileName.LastIndexOf('\\') + 1) + "Summary.txt", false);
+                StreamWriter report = new StreamWriter(openFileDialog1.FileName.Substring(0, openFileDialog1.FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "Summary.txt", false);
 
                 foreach (string FileName in openFileDialog1.FileNames) {
                     string summary;

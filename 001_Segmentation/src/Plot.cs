@@ -142,6 +142,12 @@ namespace Segmentation
             MessageBox.Show(info, "Summary", MessageBoxButtons.OK);
         }
 
+        // Tool-tip text for the point under the mouse: the curve's label and the point's x and y
+        private string MyPointValueHandler(ZedGraphControl control, GraphPane pane, CurveItem curve, int iPt)
+        {
+            return curve.Label.Text + ": " + curve[iPt].X + ", " + curve[iPt].Y;
+        }
+
         // Handle Zoom event 
         private void MyZoomEvent(ZedGraphControl control, ZoomState oldState, ZoomState newState)
         {
@@ -188,7 +194,7 @@ namespace Segmentation
         private void MakeUpPane(GraphPane Pane)
         {
             Pane.Legend.IsVisible = false;
-            Pane.Legend.Position = LegendPos.BottomRight;
+            Pane.Legend.Position = LegendPos.InsideBotRight;
             Pane.Title.IsVisible = true;
             Pane.Border.IsVisible = false;
             MakeUpAxis("X axis", Pane.XAxis, 1 + source.T / 50, source.T, 1 + source.T / 50);

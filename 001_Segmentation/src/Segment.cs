@@ -7,8 +7,8 @@ using System.Reflection;
 namespace Segmentation
 {
 	/// <summary>
-	/// Serialization round-trips only the public fields. The private list x is not restored after
-	/// deserialization.
+	/// Serialization round-trips only the public fields. The private list x is set again from the
+	/// deserialized source's data.
 	/// </summary>
 	[Serializable]
 	public class Segment : ISerializable
@@ -199,6 +199,7 @@ namespace Segmentation
 			FieldInfo[] fields = GetType().GetFields();
 			// Deserialize the base class fields.
 			foreach (FieldInfo field in fields) field.SetValue(this, info.GetValue(field.Name, field.FieldType));
+			x = source.data;
 		}
 		// ISerializable
 		public void GetObjectData(SerializationInfo info, StreamingContext ctxt)

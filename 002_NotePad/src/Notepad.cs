@@ -110,9 +110,8 @@ namespace NotePad
 				MessageBox.Show(ee.Message,"Error");
 				return;
 			}
-			// The title doubles as the save path, but holds only the bare file name, so a later
-			// Save writes relative to the current directory.
-			Text = dlgOpen.SafeFileName;
+			// The title doubles as the save path, so it keeps the whole path.
+			Text = dlgOpen.FileName;
 			stotal = total;
 		}
 

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Segmentation;
+using Xunit;
+
+public class SourceTests
+{
+    [Fact]
+    public void SourceDescribesTheSeries()
+    {
+        // 1, 2, 3, 6: mean 3, deviations -2, -1, 0, 3, squares summing to 14, cubes to 18.
+        Source source = new Source("four", new List<double> { 1, 2, 3, 6 });
+        double stdv = Math.Sqrt(14 / 4.0);
+        Assert.Equal(4, source.T);
+        Assert.Equal(6, source.max);
+        Assert.Equal(3, source.average);
+        Assert.Equal(1, source.min);
+        Assert.Equal(stdv, source.stdv, 12);
+        Assert.Equal(stdv / 3, source.var, 12);
+        Assert.Equal(18 / 4.0 / (stdv * stdv * stdv), source.skew, 12);
+        Assert.Equal(2 / 14.0, source.corr, 12);
+        Assert.Equal(new List<double> { 0, 1, 2, 3, 6 }, source.data);
+    }
+
+    [Fact]
+    public void FileWithLettersIsRefused()
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, "1 2\tthree\n4");
+        Main main = new Main();
+        object read = typeof(Main).GetMethod("createSource", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { path });
+        RichTextBox rtb = (RichTextBox)typeof(Main).GetField("rtb", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+        main.Dispose();
+        File.Delete(path);
+        Assert.False((bool)read);
+        Assert.Contains("contains letters", rtb.Text);
+    }
+}
