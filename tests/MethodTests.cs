@@ -7,14 +7,17 @@ using Xunit;
 public class MethodTests
 {
     // Three steps: 1 on points 1..10, 5 on 11..20 and 2 on 21..30, with a little noise.
-    internal static Method Segmented(int algorithm, int regType = 0)
+    internal static Segment Steps(int regType)
     {
         List<double> values = new List<double>();
         for (int i = 0; i < 30; i++)
             values.Add((i < 10 ? 1 : i < 20 ? 5 : 2) + 0.1 * ((i * 7) % 5 - 2));
-        Source source = new Source("steps", values);
-        Segment segment = new Segment(regType, 0, source);
-        return new Method(algorithm, segment);
+        return new Segment(regType, 0, new Source("steps", values));
+    }
+
+    internal static Method Segmented(int algorithm)
+    {
+        return new Method(algorithm, Steps(0));
     }
 
     // The algorithm index is that of Main's Algorithm list: ELVATIX, DP, mDP, uDP, gDP, tDP.

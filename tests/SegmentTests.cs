@@ -32,7 +32,7 @@ public class SegmentTests
     [InlineData(1)]
     public void CostsAndCoefficientsAreLeastSquares(int regType)
     {
-        Segment segment = MethodTests.Segmented(1, regType).segment;
+        Segment segment = MethodTests.Steps(regType);
         foreach (int[] lr in new[] { new[] { 1, 30 }, new[] { 4, 17 }, new[] { 12, 20 } })
         {
             double mean, slope, rss, a, s;
