@@ -21,6 +21,18 @@ public class NotepadTests
     }
 
     [Fact]
+    public void ExitStaysWhenSaveIsCancelled()
+    {
+        Notepad notepad = new Notepad(null);
+        notepad.Show();
+        notepad.box.Text = "unsaved line";
+        Dialogs.Answer(() => typeof(Notepad).GetMethod("rtb_Exit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(notepad, new object[] { null, null }), "Yes", "Cancel");
+        Assert.False(notepad.IsDisposed);
+        Assert.Equal("unsaved line", notepad.box.Text);
+        notepad.Dispose();
+    }
+
+    [Fact]
     public void WriteMatAndWriteListWriteFormattedRows()
     {
         Notepad notepad = new Notepad(null);

@@ -15,6 +15,23 @@ public class PlotTests
         plot.Close();
     }
 
+    // A threshold above every cost leaves a single segment. The test index is that of Main's
+    // TestType list, with 0 for no test.
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(4)]
+    public void PlotDrawsASingleSegment(int testType)
+    {
+        Method method = new Method(3, new Segment(0, 1e9, MethodTests.Steps(0).source));
+        Plot plot = testType == 0 ? new Plot(method) : new Plot(method, new Test(testType, 95, method));
+        Assert.Equal(1, (int)plot.OrderUpDown.Value);
+        Assert.Equal(string.Format("{0,13:E4}", method.f[method.T, 1]), plot.Controls.Find("CostValue", true)[0].Text);
+        plot.Close();
+    }
+
     [Fact]
     public void FormatAppliesTheTitle()
     {

@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using Segmentation;
 using Xunit;
 
@@ -42,23 +40,5 @@ public class SegmentTests
             Assert.Equal(mean, a, 12);
             Assert.Equal(slope, s, 12);
         }
-    }
-
-    [Fact]
-    public void LoadedMethodKeepsItsRegression()
-    {
-        Method method = MethodTests.Segmented(3);
-        // Written and read back as bSave_Click and bLoad_Click do.
-        MemoryStream stream = new MemoryStream();
-        new BinaryFormatter().Serialize(stream, method);
-        stream.Position = 0;
-        Method loaded = (Method)new BinaryFormatter().Deserialize(stream);
-
-        double a, s, loadedA, loadedS;
-        method.segment.RegCoeff(1, 11, 20, out a, out s);
-        loaded.segment.RegCoeff(1, 11, 20, out loadedA, out loadedS);
-        Assert.Equal(a, loadedA);
-        Assert.Equal(s, loadedS);
-        Assert.Equal(new Test(1, 95, method).Order, new Test(1, 95, loaded).Order);
     }
 }

@@ -25,17 +25,33 @@ public class SourceTests
         Assert.Equal(new List<double> { 0, 1, 2, 3, 6 }, source.data);
     }
 
-    [Fact]
-    public void FileWithLettersIsRefused()
+    [Theory]
+    [InlineData("1 2\tthree\n4", "contains letters")]
+    [InlineData("\r\n", "holds no numbers")]
+    public void FileWithoutNumbersIsRefused(string text, string message)
     {
         string path = Path.GetTempFileName();
-        File.WriteAllText(path, "1 2\tthree\n4");
+        File.WriteAllText(path, text);
         Main main = new Main();
         object read = typeof(Main).GetMethod("createSource", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { path });
         RichTextBox rtb = (RichTextBox)typeof(Main).GetField("rtb", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
         main.Dispose();
         File.Delete(path);
         Assert.False((bool)read);
-        Assert.Contains("contains letters", rtb.Text);
+        Assert.Contains(message, rtb.Text);
+    }
+
+    [Fact]
+    public void WindowsLineEndsAndBlankLinesAreRead()
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, "1\r\n2\r\n\r\n3\r\n\r\n");
+        Main main = new Main();
+        object read = typeof(Main).GetMethod("createSource", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { path });
+        Source source = (Source)typeof(Main).GetField("source", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+        main.Dispose();
+        File.Delete(path);
+        Assert.True((bool)read);
+        Assert.Equal(new List<double> { 0, 1, 2, 3 }, source.data);
     }
 }

@@ -103,8 +103,7 @@ namespace Segmentation {
 
             if (openFileDialog1.FileNames.Length > 1) {
                 ///create a condensed report file
-                StreamWriter report = new StreamWriter(openFileDialog1.FileName.Substring(0, openFileDialog1.FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "Summary.txt", false);
-
+                using (StreamWriter report = new StreamWriter(openFileDialog1.FileName.Substring(0, openFileDialog1.FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "Summary.txt", false))
                 foreach (string FileName in openFileDialog1.FileNames) {
                     string summary;
                     if (createSource(FileName)) {
@@ -115,7 +114,7 @@ namespace Segmentation {
                         textBoxEpsilon.Text = "0";
 
                         //create an output file of break dates
-                        StreamWriter sw = new StreamWriter(FileName.Insert(FileName.LastIndexOf('.'), "-OUT"), false);
+                        StreamWriter sw = new StreamWriter(FileName.Insert(FileName.Length - Path.GetExtension(FileName).Length, "-OUT"), false);
                         //determine results for segments up to 512
                         //write starting and ending dates of each segment
                         foreach (int[] mSegments in method.b)
@@ -132,7 +131,6 @@ namespace Segmentation {
                     report.Write(report.NewLine);
                     report.Write(report.NewLine);
                 }
-                report.Close();
             } else createSource(openFileDialog1.FileName);
         }
         /// <summary>
@@ -141,8 +139,8 @@ namespace Segmentation {
         /// <param name="FileName">path of the data file</param>
         /// <returns>true if the file was read into a source</returns>
         private bool createSource(string FileName) {
-            //read streamreader
-            string[] Mydata = new StreamReader(new FileStream(FileName, FileMode.Open, FileAccess.Read)).ReadToEnd().Split(new[] { '\t', '\n', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            //read the file
+            string[] Mydata = File.ReadAllText(FileName).Split(new[] { '\t', '\n', '\r', ' ' }, StringSplitOptions.RemoveEmptyEntries);
             FileName = FileName.Remove(0, FileName.LastIndexOf('\\') + 1);
             //convert them to double
             List<double> myFlows = new List<double>();
@@ -163,6 +161,10 @@ namespace Segmentation {
                     return false;
                 }
                 myFlows.Add(d);
+            }
+            if (myFlows.Count == 0) {
+                wInfo = "\nThe selected file '" + FileName + "' holds no numbers. Please select another file.";
+                return false;
             }
             method = null;
             //create source
@@ -188,7 +190,12 @@ namespace Segmentation {
                 return;
             }
 
-            segment = new Segment(RegressionType.SelectedIndex, Convert.ToDouble(textBoxEpsilon.Text), this.source);
+            double epsilon;
+            if (!double.TryParse(textBoxEpsilon.Text, out epsilon)) {
+                wInfo = "\nThe error threshold '" + textBoxEpsilon.Text + "' is not a number.";
+                return;
+            }
+            segment = new Segment(RegressionType.SelectedIndex, epsilon, this.source);
             method = new Method(Algorithm.SelectedIndex, segment);
 
             rtb.Text = Info;
@@ -250,7 +257,7 @@ namespace Segmentation {
         /// Save to seg file
         /// </summary>
         private void bSave_Click(object sender, EventArgs e) {
-            if (source == null) {
+            if (method == null) {
                 wInfo = "\nNothing to save!";
                 return;
             }
@@ -262,6 +269,10 @@ namespace Segmentation {
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
 
             saveFileDialog1.FileName = source.FileName + ".seg";
+            if (saveFileDialog1.ShowDialog() != DialogResult.OK) {
+                bSave.BackColor = iBColor;
+                return;
+            }
 
             Stream myFileStream = File.Open(saveFileDialog1.FileName, FileMode.Create);
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter
@@ -289,8 +300,17 @@ namespace Segmentation {
             Stream myFileStream = File.Open(openFileDialog1.FileName, FileMode.Open);
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter
               = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            method = (Method)formatter.Deserialize(myFileStream);
-            myFileStream.Close();
+            //only the classes that Save writes may be built from the file
+            formatter.Binder = new SegBinder();
+            try {
+                method = (Method)formatter.Deserialize(myFileStream);
+            } catch (Exception ee) {
+                wInfo = "\nThe selected file '" + openFileDialog1.FileName + "' could not be loaded: " + ee.Message;
+                bLoad.BackColor = iBColor;
+                return;
+            } finally {
+                myFileStream.Close();
+            }
             
             segment = method.segment;
             source = segment.source;
@@ -307,6 +327,16 @@ namespace Segmentation {
 
         private void rtb_MouseDoubleClick(object sender, MouseEventArgs e) {
             rtb.Text = Info;
+        }
+        /// <summary>
+        /// Binds the types of a seg file: a Method with its Segment and Source, and their lists
+        /// </summary>
+        class SegBinder : System.Runtime.Serialization.SerializationBinder {
+            public override Type BindToType(string assemblyName, string typeName) {
+                foreach (Type type in new[] { typeof(Method), typeof(Segment), typeof(Source), typeof(List<int[]>), typeof(List<double>) })
+                    if (type.FullName == typeName && type.Assembly.GetName().Name == new System.Reflection.AssemblyName(assemblyName).Name) return type;
+                throw new System.Runtime.Serialization.SerializationException("A seg file holds no " + typeName + ".");
+            }
         }
     }
 }

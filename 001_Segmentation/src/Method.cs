@@ -482,8 +482,7 @@ namespace Segmentation
         private void tDP()
         {
             Name = "tDP";
-            // This progress bar is sized by maxOrder but updated once per a in 2..T.
-            progress = new Progress(maxOrder);
+            progress = new Progress(T);
             for (int a = 2; a <= T; a++)
             {
                 progress.update();
@@ -507,7 +506,7 @@ namespace Segmentation
                     // once two successive thresholds differ by at most 5% relative, e.g. 10 then
                     // 10.4 gives 0.4 / 20.4 < 0.05.
                     rem = 0.5 * rem;
-                    while ((rem - last) / (rem + last) > 0.05)
+                    while (Math.Abs(rem - last) / (rem + last) > 0.05)
                     {
                         last = rem;
                         bRed(ref s, a, rem);

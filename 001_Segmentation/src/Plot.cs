@@ -103,13 +103,14 @@ namespace Segmentation
                 if (test == null)
                 {
                     // The designer already sets Value to 1, and setting an unchanged value raises
-                    // no ValueChanged, so stepping through 2 forces the handler to draw order 1.
-                    OrderUpDown.Value = 2;
+                    // no ValueChanged, so the handler is called to draw order 1.
                     OrderUpDown.Value = 1;
+                    numericUpDown1_ValueChanged(OrderUpDown, EventArgs.Empty);
                 }
                 else 
                 {
                     OrderUpDown.Value = test.Order;
+                    if (test.Order == 1) numericUpDown1_ValueChanged(OrderUpDown, EventArgs.Empty);
                 }
             }
             Show();

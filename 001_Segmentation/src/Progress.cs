@@ -38,8 +38,7 @@ namespace Segmentation
         }
 
         /// <summary>
-        /// Moves the bar one step. tDP steps once per point, more often than its maximum, so the
-        /// bar stops at the end.
+        /// Moves the bar one step, and stops it at the end.
         /// </summary>
         public void update()
         {

@@ -122,6 +122,7 @@ namespace Segmentation
 		
 		void Knee1()
 		{
+			Order = 1;
 			// This is the absolute second difference of the cost curve. Its peak is the knee.
 			for (int i = 2; i < maxOrder; ++i) result[i] = Math.Abs(cost[i-1] - 2*cost[i] + cost[i+1]);
 			double max = Double.NegativeInfinity;
@@ -148,7 +149,7 @@ namespace Segmentation
 					mark = i;
 				}
 			}
-			Order = 2;
+			Order = Math.Min(2, maxOrder);
 			double max = Double.NegativeInfinity;
 			for (int i = 2; i < mark; ++i)
 				if (max < result[i])

@@ -9,15 +9,14 @@ namespace NotePad
 	public class Notepad : Form
 	{
         /// <summary>
-        /// Change detection sums every character of the RTF markup, so edits that leave the sum
-        /// equal (such as swapping two characters) go unnoticed, and each read re-serializes the
-        /// whole document.
+        /// Change detection hashes every character of the RTF markup with its position, so swapping
+        /// two characters changes it too; each read re-serializes the whole document.
         /// </summary>
         private ulong total
           {
              get{
 		         ulong sum = 0;
-		         foreach(char c in box.Rtf) sum = sum + (ulong)c;
+		         foreach(char c in box.Rtf) sum = sum * 31 + (ulong)c;
 		          return sum;
 	             }
 	      }
@@ -82,9 +81,9 @@ namespace NotePad
             switch (result)
             {
 	            case DialogResult.Yes:
-		            // If Save As is cancelled here, opening still goes ahead and the unsaved edits
-		            // are replaced.
+		            // If Save As is cancelled here, opening stops and the unsaved edits stay.
 		            rtb_Save(sender, e);
+		            if(stotal != total) return;
 		            break;
 	            case DialogResult.No:
 		            break;
@@ -99,11 +98,10 @@ namespace NotePad
 			if(dlgOpen.FileName == "") return;
 			try
 			{
-			StreamReader reader=new StreamReader(dlgOpen.FileName);
+			using(StreamReader reader=new StreamReader(dlgOpen.FileName))
 			// Setting Rtf requires valid RTF; plain text or other formats throw and land in the
 			// error box below.
 			box.Rtf=reader.ReadToEnd();
-			reader.Close();
 			}
 			catch (Exception ee)
 			{
@@ -164,6 +162,7 @@ namespace NotePad
             {
 	            case DialogResult.Yes:
 		            rtb_Save(sender, e);
+		            if(stotal != total) return;
 		            break;
 	            case DialogResult.No:
 		            // Close is called again below; the second call has no further effect once the
