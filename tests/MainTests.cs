@@ -19,7 +19,7 @@ public class MainTests
         Dialogs.Answer(() => typeof(Main).GetMethod(handler, Private).Invoke(main, new object[] { null, EventArgs.Empty }), answers);
     }
 
-    static object Field(Main main, string name)
+    internal static object Field(Main main, string name)
     {
         return typeof(Main).GetField(name, Private).GetValue(main);
     }

@@ -25,33 +25,38 @@ public class SourceTests
         Assert.Equal(new List<double> { 0, 1, 2, 3, 6 }, source.data);
     }
 
+    // Reads the text as Main's Open reads a data file.
+    static Main Read(string text, out bool read)
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, text);
+        Main main = new Main();
+        read = (bool)typeof(Main).GetMethod("createSource", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { path });
+        File.Delete(path);
+        return main;
+    }
+
     [Theory]
     [InlineData("1 2\tthree\n4", "contains letters")]
     [InlineData("\r\n", "holds no numbers")]
     public void FileWithoutNumbersIsRefused(string text, string message)
     {
-        string path = Path.GetTempFileName();
-        File.WriteAllText(path, text);
-        Main main = new Main();
-        object read = typeof(Main).GetMethod("createSource", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { path });
-        RichTextBox rtb = (RichTextBox)typeof(Main).GetField("rtb", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+        bool read;
+        Main main = Read(text, out read);
+        string shown = ((RichTextBox)MainTests.Field(main, "rtb")).Text;
         main.Dispose();
-        File.Delete(path);
-        Assert.False((bool)read);
-        Assert.Contains(message, rtb.Text);
+        Assert.False(read);
+        Assert.Contains(message, shown);
     }
 
     [Fact]
     public void WindowsLineEndsAndBlankLinesAreRead()
     {
-        string path = Path.GetTempFileName();
-        File.WriteAllText(path, "1\r\n2\r\n\r\n3\r\n\r\n");
-        Main main = new Main();
-        object read = typeof(Main).GetMethod("createSource", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { path });
-        Source source = (Source)typeof(Main).GetField("source", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+        bool read;
+        Main main = Read("1\r\n2\r\n\r\n3\r\n\r\n", out read);
+        Source source = (Source)MainTests.Field(main, "source");
         main.Dispose();
-        File.Delete(path);
-        Assert.True((bool)read);
+        Assert.True(read);
         Assert.Equal(new List<double> { 0, 1, 2, 3 }, source.data);
     }
 }

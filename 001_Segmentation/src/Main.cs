@@ -333,8 +333,9 @@ namespace Segmentation {
         /// </summary>
         class SegBinder : System.Runtime.Serialization.SerializationBinder {
             public override Type BindToType(string assemblyName, string typeName) {
+                string assembly = new System.Reflection.AssemblyName(assemblyName).Name;
                 foreach (Type type in new[] { typeof(Method), typeof(Segment), typeof(Source), typeof(List<int[]>), typeof(List<double>) })
-                    if (type.FullName == typeName && type.Assembly.GetName().Name == new System.Reflection.AssemblyName(assemblyName).Name) return type;
+                    if (type.FullName == typeName && type.Assembly.GetName().Name == assembly) return type;
                 throw new System.Runtime.Serialization.SerializationException("A seg file holds no " + typeName + ".");
             }
         }

@@ -102,16 +102,15 @@ namespace Segmentation
                 OrderUpDown.Maximum = method.maxOrder;
                 if (test == null)
                 {
-                    // The designer already sets Value to 1, and setting an unchanged value raises
-                    // no ValueChanged, so the handler is called to draw order 1.
                     OrderUpDown.Value = 1;
-                    numericUpDown1_ValueChanged(OrderUpDown, EventArgs.Empty);
                 }
                 else 
                 {
                     OrderUpDown.Value = test.Order;
-                    if (test.Order == 1) numericUpDown1_ValueChanged(OrderUpDown, EventArgs.Empty);
                 }
+                // The designer already sets Value to 1, and setting an unchanged value raises no
+                // ValueChanged, so the handler is called to draw order 1.
+                if (OrderUpDown.Value == 1) numericUpDown1_ValueChanged(OrderUpDown, EventArgs.Empty);
             }
             Show();
         }
