@@ -281,21 +281,17 @@ namespace Segmentation
             progress = new Progress(maxOrder);
             // A single segment ends at T. Entry 0 stays 0 as the left sentinel.
             b[1][1] = T;
-            double cost;
-            int s;
             for (int order = 2; order <= maxOrder; order++)
             {
                 // x is rebuilt for each order, and NextSgm copies the whole array into b[order]
                 // when it finds a better path.
                 x = new int[order + 1];
                 x[order] = T;
-                cost = 0D;
-                s = T - order;
 
                 // Update must run before NextSgm so that f[., order] starts out holding the bounds
                 // carried forward from order-1.
                 Update(order, T);
-                NextSgm(cost, s, order, 1, 1);
+                NextSgm(0D, T - order, order, 1, 1);
 
                 Application.DoEvents();
                 if (cancel)

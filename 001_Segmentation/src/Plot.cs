@@ -64,12 +64,11 @@ namespace Segmentation
 
             ppL.Add(new PointPairList());
             ppL[0].Clear();
-            double x = 0, y;
+            double x = 0;
 
             foreach (double yIn in source.data)
             {
-                y = (double)yIn;
-                ppL[0].Add(x, y);
+                ppL[0].Add(x, yIn);
                 x++;
             }
             // Dropping the sample at x = 0 makes the plotted series start at x = 1, the same
@@ -283,7 +282,7 @@ namespace Segmentation
             // This removes the previous stamp, so at most one stamped curve exists.
             if (Pane.CurveList.Count > 2)
                 Pane.CurveList.RemoveAt(2);
-            LineItem lItem = Pane.AddCurve(degree(SegOrder), (PointPairList)ppL[1].Clone(), Color.Blue, SymbolType.XCross);
+            LineItem lItem = Pane.AddCurve(degree(SegOrder), ppL[1].Clone(), Color.Blue, SymbolType.XCross);
             lItem.Line.Width = 2.0F;
             Stamp.Tag = SegOrder;
             ZedG.Invalidate();

@@ -70,7 +70,7 @@ namespace Segmentation
 		
 		private void Linear()
 		{
-			double Sx, Si, Sii, dSx, dSi, dSii, aaa;
+			double Sx, Si, Sii, dSx, dSi, aaa;
 			// A line through two points fits exactly, so r starts at l+2 and shorter stretches
 			// keep a cost of 0.
 			for (int l = 1; l < x.Count-2; ++l)

@@ -36,34 +36,30 @@ namespace Segmentation
             // data[0] throws on an empty list.
             min = max = data[0]; // assigning first value of source to minimum and maximum
             average = 0;
-            double a; // auxiliary local veriable
 
             // count average value and remember minimum and maximum
             foreach (var item in data)
             {
-                a = item;
-                if (a < min)
+                if (item < min)
                 {
-                    min = a; // new minimum
+                    min = item; // new minimum
                 }
                 // The >= gives the same maximum as > would. Equal values only overwrite max with
                 // the same number.
-                if (a >= max)
+                if (item >= max)
                 {
-                    max = a; // new maximum
+                    max = item; // new maximum
                 }
-                average += a;
+                average += item;
             }
             average /= T;  // average value
 
             stdv = 0;
-            double b;
 
             // count variance
             foreach (double item in data)
             {
-                b = item;
-                stdv += (b - average) * (b - average);
+                stdv += (item - average) * (item - average);
             }
             // This is the population standard deviation, dividing by T rather than T-1.
             stdv = Math.Sqrt(stdv / T);
