@@ -26,12 +26,12 @@ namespace Segmentation {
         //Information string summarizing analysis
         string Info {
             get {
-                string Mynfo = about;
-                if (source != null) Mynfo = source.info;
-                if (segment != null) Mynfo = segment.info;
-                if (method != null) Mynfo = method.info;
-                if (test != null) Mynfo = test.info;
-                return Mynfo;
+                string myInfo = about;
+                if (source != null) myInfo = source.info;
+                if (segment != null) myInfo = segment.info;
+                if (method != null) myInfo = method.info;
+                if (test != null) myInfo = test.info;
+                return myInfo;
             }
         }
         readonly string about = "This application segments time series applying least squares by constant or linear regression.\n" +

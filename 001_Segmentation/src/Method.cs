@@ -41,7 +41,7 @@ namespace Segmentation
 
             // Row k of b holds the change points for k segments. Rows get T + 1 entries so that
             // the DP methods can index them by the end position s in the range 1..T.
-            for (int field = 0; field <= maxOrder; field++)
+            for (int order = 0; order <= maxOrder; order++)
                 b.Add(new int[T + 1]);
             // Order 0 has no segmentation. Defrag, get_dcp and Result all skip null rows, and
             // BackSubs stops at the first null row.
@@ -218,19 +218,19 @@ namespace Segmentation
         /// </summary>
         private void Defrag()
         {
-            for (int field = 0; field <= maxOrder; field++)
+            for (int order = 0; order <= maxOrder; order++)
             {
-                if (b[field] != null)
+                if (b[order] != null)
                 {
-                    // Keeps only entries 0..field. For order k, entry 0 is 0 and entries 1..k hold
+                    // Keeps only entries 0..order. For order k, entry 0 is 0 and entries 1..k hold
                     // the segment ends.
-                    int[] temp = new int[field + 1];
-                    for (int k = 0; k < field + 1; k++)
+                    int[] temp = new int[order + 1];
+                    for (int k = 0; k < order + 1; k++)
                     {
-                        temp[k] = b[field][k];
+                        temp[k] = b[order][k];
                     }
-                    b[field] = new int[field + 1];
-                    temp.CopyTo(b[field], 0);
+                    b[order] = new int[order + 1];
+                    temp.CopyTo(b[order], 0);
                 }
             }
         }
@@ -244,14 +244,13 @@ namespace Segmentation
             // dcp[i] will be the smallest order whose segmentation has a change point at i, or T +
             // 1 if no order does.
             dcp = new int[T + 1];
-            int segments = -1;
+            int order = -1;
             for (int t = 0; t < dcp.GetLength(0); t++)
                 dcp[t] = T + 1;
             foreach (var item in b)
             {
-                // segments tracks the index in b, which is the order, and it advances even for
-                // null rows.
-                segments++;
+                // order tracks the index in b, and it advances even for null rows.
+                order++;
                 if (item == null)
                     continue;
                 for (int seg = 0; seg < cp.GetLength(0); seg++)
@@ -265,7 +264,7 @@ namespace Segmentation
                     if (!cp[ind])
                         dcp[ind + 1] = T + 1;
                     else if (dcp[ind + 1] == T + 1)
-                        dcp[ind + 1] = segments;
+                        dcp[ind + 1] = order;
             }
         }
 

@@ -37,17 +37,17 @@ namespace Segmentation
                 s += String.Format("{0,18:R}", "Change points");
             s += "\n";
             StringBuilder stb;
-            int kind = -1;
+            int order = -1;
             foreach (var item in method.b)
             {
-                kind++;
+                order++;
                 if (item == null)
                     continue;
                 // f[T, k] is the total cost of the best k-segment split.
-                s += String.Format("{0,5:D}", kind) + String.Format("{0,25:E16}", method.f[T, kind]);
+                s += String.Format("{0,5:D}", order) + String.Format("{0,25:E16}", method.f[T, order]);
                 try
                 {
-                    s += String.Format("{0,25:E16}", test.result[kind]);
+                    s += String.Format("{0,25:E16}", test.result[order]);
                 }
                 catch (Exception)
                 {
@@ -65,7 +65,7 @@ namespace Segmentation
                         break;    // add symbols
                     case 2:
                         // Lists change points only for orders below 65, which keeps lines bounded.
-                        if (kind < 65)
+                        if (order < 65)
                             foreach (var item1 in item)
                                 s += String.Format("{0,5}", item1);
                         break;
@@ -74,7 +74,7 @@ namespace Segmentation
                 {
                     // Orders above the test's Order are shown in a different color. If no test was
                     // run, the exception is ignored and the default color stays.
-                    if (kind > test.Order)
+                    if (order > test.Order)
                         NP.box.SelectionColor = Color.Turquoise;
                 }
                 catch (Exception)

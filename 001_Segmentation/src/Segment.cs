@@ -159,11 +159,11 @@ namespace Segmentation
 				}
 			
 			zep = new int[T+1];
-			for (int x2 = 1; x2 < T; ++x2)
+			for (int l = 1; l < T; ++l)
 			{
-				int y = x2 + 1;
-				while (y <= T && f[x2, y] < epsilon) ++y;
-				zep[x2] = y-1;
+				int r = l + 1;
+				while (r <= T && f[l, r] < epsilon) ++r;
+				zep[l] = r-1;
 			}
 			zep[T] = T;
 		}

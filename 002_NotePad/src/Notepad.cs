@@ -125,14 +125,14 @@ namespace NotePad
 		}
 
 		private void rtb_SaveAs(object sender, EventArgs e){
-			SaveFileDialog dlgOpen = new SaveFileDialog();
-			dlgOpen.Filter= "rtf files (*.rtf)|*.rtf|doc files (*.doc)|*.doc|All files (*.*)|*.*";
-			dlgOpen.ShowDialog();
-			if(dlgOpen.FileName == "") return;
+			SaveFileDialog dlgSave = new SaveFileDialog();
+			dlgSave.Filter= "rtf files (*.rtf)|*.rtf|doc files (*.doc)|*.doc|All files (*.*)|*.*";
+			dlgSave.ShowDialog();
+			if(dlgSave.FileName == "") return;
 			// Keeps only the part after the last backslash, e.g. "C:\a\b.rtf" becomes "b.rtf".
-			Text = dlgOpen.FileName.Substring(dlgOpen.FileName.LastIndexOf('\\')+1
-				,dlgOpen.FileName.Length-dlgOpen.FileName.LastIndexOf('\\')-1);
-			box.SaveFile(dlgOpen.FileName);
+			Text = dlgSave.FileName.Substring(dlgSave.FileName.LastIndexOf('\\')+1
+				,dlgSave.FileName.Length-dlgSave.FileName.LastIndexOf('\\')-1);
+			box.SaveFile(dlgSave.FileName);
 			stotal = total;
 		}
 
