@@ -74,7 +74,7 @@ namespace Segmentation {
             this.Algorithm.Name = "Algorithm";
             this.Algorithm.Size = new System.Drawing.Size(90, 21);
             this.Algorithm.TabIndex = 11;
-            this.Algorithm.SelectedIndexChanged += new System.EventHandler(this.AnalysisMethod_SelectedIndexChanged);
+            this.Algorithm.SelectedIndexChanged += new System.EventHandler(this.Algorithm_SelectedIndexChanged);
             // 
             // label1
             // 

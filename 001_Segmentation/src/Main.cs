@@ -249,7 +249,7 @@ namespace Segmentation {
             Method.cancel = false;
         }
 
-        private void AnalysisMethod_SelectedIndexChanged(object sender, EventArgs e) {
+        private void Algorithm_SelectedIndexChanged(object sender, EventArgs e) {
             textBoxEpsilon.Text = "0";
             Method.cancel = false;
         }

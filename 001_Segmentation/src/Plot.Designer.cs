@@ -157,7 +157,7 @@ namespace Segmentation
             0,
             0,
             0});
-            this.OrderUpDown.ValueChanged += new System.EventHandler(this.numericUpDown1_ValueChanged);
+            this.OrderUpDown.ValueChanged += new System.EventHandler(this.OrderUpDown_ValueChanged);
             // 
             // CloseMe
             // 

@@ -109,7 +109,7 @@ namespace Segmentation
                 }
                 // The designer already sets Value to 1, and setting an unchanged value raises no
                 // ValueChanged, so the handler is called to draw order 1.
-                if (OrderUpDown.Value == 1) numericUpDown1_ValueChanged(OrderUpDown, EventArgs.Empty);
+                if (OrderUpDown.Value == 1) OrderUpDown_ValueChanged(OrderUpDown, EventArgs.Empty);
             }
             Show();
         }
@@ -161,7 +161,7 @@ namespace Segmentation
                 PlotControlPanel.Height));
         }
 
-        private void numericUpDown1_ValueChanged(object sender, EventArgs e)
+        private void OrderUpDown_ValueChanged(object sender, EventArgs e)
         {
             SegOrder = (int)OrderUpDown.Value;
             Segments.Label.Text = degree(SegOrder);
